@@ -721,7 +721,7 @@ namespace BeatBlox
                                     songdata.notes[32] = new Note(400, 17);
                                     songdata.notes[33] = new Note(416, 15.5f);
                                     songdata.notes[34] = new Note(417, 14.5f);
-                                    songdata.notes[35] = new Note(415, 13.5f);
+                                    songdata.notes[35] = new Note(418, 13.5f);
                                     songdata.notes[36] = new Note(999, 999);
                                 }
                                 break;

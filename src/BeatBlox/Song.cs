@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 
 namespace BeatBlox
 {
-    public struct Song
+    public struct SongData
     {
         public string songInfo;
 

@@ -121,13 +121,13 @@ namespace BeatBlox
             }
             else //drain that ass
             {
-                if (x > 0 && x < 10 && y > 0 && y < 8)
+                if (x > 0 && x < 9 && y > 0 && y < 7)
                 {
                     life -= songdata.lifeDrainPerBadChain;
                 }
-                else if (x == 0 || x == 10)
+                else if (x == 0 || x == 9)
                 {
-                    if (y > 0 && y < 8)
+                    if (y > 0 && y < 7)
                     {
                         //should prevent chains longer than 3 from being terrible if they are created near the edges
                         if (chain <= 3.75) 
@@ -136,9 +136,9 @@ namespace BeatBlox
                 }
 
                 //keeps a couple of exceptions when creating chains in the corners. same reason as above
-                if (x == 0 || x == 10)
+                if (x == 0 || x == 9)
                 {
-                    if (y == 0 || y == 8)
+                    if (y == 0 || y == 7)
                     {
                         if (chain <= 2.5)
                             life -= songdata.lifeDrainPerBadChain;
