@@ -48,7 +48,7 @@ namespace Microsoft.Xna.Framework.Storage
 
         public StorageDevice Device { get; private set; }
 
-        public PlayerIndex? Player { get; set; }
+        public PlayerIndex Player { get; set; }
 
         public event EventHandler DeviceSelectorCanceled;
 

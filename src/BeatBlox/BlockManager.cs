@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace BeatBlox
@@ -9,8 +8,8 @@ namespace BeatBlox
     //the 10 x 8 play field: colored blocks, multiplier blocks and the beat blocks that blow them up
     public class BlockManager : GameComponent
     {
-        public const int GRID_WIDTH = 10;
-        public const int GRID_HEIGHT = 8;
+        const int GRID_WIDTH = 10;
+        const int GRID_HEIGHT = 8;
         const int GRID_Y = 165;
         const int BLOCK_SIZE = 48;
         const int COLORS = 5;
@@ -143,7 +142,7 @@ namespace BeatBlox
             chain[new Point(x, y)] = 0;
             queue.Enqueue(new Point(x, y));
             int multiplier = 1;
-            int destroyed = 0;
+            int multipliers = 0;
             while (queue.Count > 0)
             {
                 Point p = queue.Dequeue();
@@ -157,7 +156,7 @@ namespace BeatBlox
                     if (block.multiplier > 1)
                     {
                         multiplier *= block.multiplier;
-                        destroyed++;
+                        multipliers++;
                         chain[n] = chain[p] + 1;
                         StartExplosion(block, chain[n] * chainDelay);
                     }
@@ -171,11 +170,10 @@ namespace BeatBlox
             }
 
             //the beat block and the multipliers aren't part of the chain
-            int chainLength = chain.Count - 1 - destroyed;
-            destroyed += chainLength;
+            int chainLength = chain.Count - 1 - multipliers;
             game.score += chainLength * chainLength * 10 * multiplier;
-            game.blocksCleared += destroyed;
-            game.blocksLeft -= destroyed;
+            game.blocksCleared += chainLength + multipliers;
+            game.blocksLeft -= chainLength + multipliers;
             if (chainLength > game.maxChain)
                 game.maxChain = chainLength;
             game.AddLife(chainLength, x, y);
