@@ -54,9 +54,14 @@ namespace BeatBlox.Tests
                 play.StartStage(3, 4);
                 play.Until(() => play.Get<int>("blocksInHand") == 1, 15);
                 play.Until(() => play.Get<int>("songCountdown") <= -1, 5);
+                BlockManager field = play.Get<BlockManager>("blockManager");
+                Point cursor = play.Get<Cursor>("cursor").position;
+                if (field.grid[cursor.X, cursor.Y].color == 6)
+                    play.Press(Buttons.DPadLeft);
+                cursor = play.Get<Cursor>("cursor").position;
                 play.Press(Buttons.RightShoulder);
                 Assert.Equal(0, play.Get<int>("blocksInHand"));
-                Block placed = play.Get<BlockManager>("blockManager").grid[4, 3];
+                Block placed = field.grid[cursor.X, cursor.Y];
                 Assert.Equal(6, placed.color);
                 Assert.Equal(16, placed.timer, 0);
             }
