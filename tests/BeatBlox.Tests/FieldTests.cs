@@ -170,10 +170,11 @@ namespace BeatBlox.Tests
                 play.Game.blockRespawnTime = 200;
                 Block gone = field.grid[3, 3];
                 gone.disabled = true;
-                play.Frames(30);
+                play.Frames(1);
                 Assert.Same(gone, field.grid[3, 3]);
-                play.Frames(60);
-                Assert.NotSame(gone, field.grid[3, 3]);
+                Assert.True(gone.disabledTimer > -800);
+                play.Until(() => field.grid[3, 3] != gone, 5);
+                Assert.True(gone.disabledTimer >= 200);
                 Assert.False(field.grid[3, 3].disabled);
             }
         }

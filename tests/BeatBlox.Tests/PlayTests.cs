@@ -38,6 +38,7 @@ namespace BeatBlox.Tests
                 Assert.Equal(TimeSpan.Zero, play.Get<TimeSpan>("time"));
                 play.Set("blocksLeft", 1);
                 play.Until(() => play.State == BeatBlox.GameState.ResultsScreen, 40);
+                play.Frames(1);
                 int seconds = (int)play.Get<TimeSpan>("time").TotalSeconds;
                 Assert.InRange(seconds, 15, 25);
                 Assert.Equal(seconds, play.Get<int[, ,]>("scores")[3, 1, 0]);
