@@ -153,17 +153,17 @@ namespace BeatBlox
                     if (n.X < 0 || n.X >= GRID_WIDTH || n.Y < 0 || n.Y >= GRID_HEIGHT || chain.ContainsKey(n) || !Movable(n))
                         continue;
                     Block block = grid[n.X, n.Y];
+                    if (block.multiplier == 1 && from.color != BEAT_BLOCK && block.color != from.color)
+                        continue;
+                    chain[n] = chain[p] + 1;
+                    StartExplosion(block, chain[n] * chainDelay);
                     if (block.multiplier > 1)
                     {
                         multiplier *= block.multiplier;
                         multipliers++;
-                        chain[n] = chain[p] + 1;
-                        StartExplosion(block, chain[n] * chainDelay);
                     }
-                    else if (from.color == BEAT_BLOCK || block.color == from.color)
+                    else
                     {
-                        chain[n] = chain[p] + 1;
-                        StartExplosion(block, chain[n] * chainDelay);
                         queue.Enqueue(n);
                     }
                 }
