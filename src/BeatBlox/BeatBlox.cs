@@ -1957,13 +1957,13 @@ namespace BeatBlox
                             case 1:
                                 if (bgmVolume < 1)
                                 {
-                                    bgmVolume += creditsSpeed;
+                                    bgmVolume = (float)Math.Round(bgmVolume + creditsSpeed, 1);
                                 }
                                 break;
                             case 2:
                                 if (sfxVolume < 1)
                                 {
-                                    sfxVolume += creditsSpeed;
+                                    sfxVolume = (float)Math.Round(sfxVolume + creditsSpeed, 1);
                                 }
                                 break;
                             case 3:
@@ -1984,13 +1984,13 @@ namespace BeatBlox
                             case 1:
                                 if (bgmVolume > 0.11)
                                 {
-                                    bgmVolume -= creditsSpeed;
+                                    bgmVolume = (float)Math.Round(bgmVolume - creditsSpeed, 1);
                                 }
                                 break;
                             case 2:
                                 if (sfxVolume >= creditsSpeed)
                                 {
-                                    sfxVolume -= creditsSpeed;
+                                    sfxVolume = (float)Math.Round(sfxVolume - creditsSpeed, 1);
                                 }
                                 break;
                             case 3:

@@ -155,6 +155,33 @@ namespace BeatBlox.Tests
         }
 
         [Fact]
+        public void OptionsVolumesShowEveryStepAndStopAtTheirFloors()
+        {
+            using (Play play = new Play())
+            {
+                play.ToMainMenu();
+                play.MenuItem(6);
+                for (int step = 9; step >= 0; step--)
+                {
+                    play.Press(Buttons.DPadLeft);
+                    Assert.Equal(System.Math.Max(step, 1).ToString(), play.Get<string>("bgmString"));
+                }
+                play.Press(Buttons.DPadDown);
+                for (int step = 9; step >= 0; step--)
+                {
+                    play.Press(Buttons.DPadLeft);
+                    Assert.Equal(step.ToString(), play.Get<string>("sfxString"));
+                }
+                Assert.Equal(0f, play.Get<float>("sfxVolume"));
+                for (int step = 1; step <= 10; step++)
+                {
+                    play.Press(Buttons.DPadRight);
+                    Assert.Equal(step.ToString(), play.Get<string>("sfxString"));
+                }
+            }
+        }
+
+        [Fact]
         public void CreditsScrollUntilA()
         {
             using (Play play = new Play())

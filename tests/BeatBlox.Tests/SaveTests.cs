@@ -51,7 +51,7 @@ namespace BeatBlox.Tests
             using (Play play = new Play(saveDir))
             {
                 play.ToMainMenu();
-                Assert.Equal(8, (int)(play.Get<float>("bgmVolume") * 10 + 0.5f));
+                Assert.Equal(0.8f, play.Get<float>("bgmVolume"));
                 Assert.False(play.Get<bool>("rumble"));
             }
         }
