@@ -545,16 +545,16 @@ namespace BeatBlox
                     {
                         if (scores[stageNum - 1, modeNum - 1, difficultyNum - 1] > 0)
                         {
-                            spriteBatch.DrawString(scoreFont, scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString(), new Vector2(1050 - creditsFont.MeasureString(scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString()).X, 245), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
-                            spriteBatch.DrawString(scoreFont, scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString(), new Vector2(1050 - creditsFont.MeasureString(scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString()).X + 3, 248), shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.81f);
+                            spriteBatch.DrawString(scoreFont, scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString(), new Vector2(1050 - scoreFont.MeasureString(scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString()).X, 245), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
+                            spriteBatch.DrawString(scoreFont, scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString(), new Vector2(1050 - scoreFont.MeasureString(scores[stageNum - 1, modeNum - 1, difficultyNum - 1].ToString()).X + 3, 248), shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.81f);
                         }
                     }
                     else //Time scores
                     {
                         if (scores[stageNum - 1, modeNum - 1, difficultyNum - 1] < 600)
                         {
-                            spriteBatch.DrawString(scoreFont, TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00"), new Vector2(1050 - creditsFont.MeasureString(TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00")).X, 245), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
-                            spriteBatch.DrawString(scoreFont, TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00"), new Vector2(1050 - creditsFont.MeasureString(TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00")).X + 3, 248), shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.81f);
+                            spriteBatch.DrawString(scoreFont, TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00"), new Vector2(1050 - scoreFont.MeasureString(TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00")).X, 245), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
+                            spriteBatch.DrawString(scoreFont, TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00"), new Vector2(1050 - scoreFont.MeasureString(TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Minutes.ToString() + ":" + TimeSpan.FromSeconds(scores[stageNum - 1, modeNum - 1, difficultyNum - 1]).Seconds.ToString("00")).X + 3, 248), shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.81f);
                         }
                     }
                     break;

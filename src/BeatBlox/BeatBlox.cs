@@ -838,7 +838,7 @@ namespace BeatBlox
                                     switch (difficultyNum)
                                     {
                                         case 1: // Easy
-                                            blocksLeft = movementDelay;
+                                            blocksLeft = 150;
                                             songdata.lifeDrainPerBeat = 0.5f;
                                             songdata.lifeBoostPerBlock = 1.5f;
                                             songdata.lifeDrainPerBadChain = 5;
@@ -2171,7 +2171,7 @@ namespace BeatBlox
                         controllerState = GamePad.GetState(PlayerIndex.One);
                         if (controllerState.IsButtonDown(Buttons.A))
                         {
-                            if (Gamer.SignedInGamers[playerNum] == null)
+                            if (Gamer.SignedInGamers[PlayerIndex.One] == null)
                             {
                                 Guide.ShowSignIn(1, false);
                             }
@@ -2186,7 +2186,7 @@ namespace BeatBlox
                         controllerState = GamePad.GetState(PlayerIndex.Two);
                         if (controllerState.IsButtonDown(Buttons.A))
                         {
-                            if (Gamer.SignedInGamers[playerNum] == null)
+                            if (Gamer.SignedInGamers[PlayerIndex.Two] == null)
                             {
                                 Guide.ShowSignIn(1, false);
                             }
@@ -2201,7 +2201,7 @@ namespace BeatBlox
                         controllerState = GamePad.GetState(PlayerIndex.Three);
                         if (controllerState.IsButtonDown(Buttons.A))
                         {
-                            if (Gamer.SignedInGamers[playerNum] == null)
+                            if (Gamer.SignedInGamers[PlayerIndex.Three] == null)
                             {
                                 Guide.ShowSignIn(1, false);
                             }
@@ -2216,7 +2216,7 @@ namespace BeatBlox
                         controllerState = GamePad.GetState(PlayerIndex.Four);
                         if (controllerState.IsButtonDown(Buttons.A))
                         {
-                            if (Gamer.SignedInGamers[playerNum] == null)
+                            if (Gamer.SignedInGamers[PlayerIndex.Four] == null)
                             {
                                 Guide.ShowSignIn(1, false);
                             }

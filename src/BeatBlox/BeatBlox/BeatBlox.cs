@@ -285,13 +285,13 @@ namespace BeatBlox
             if (storageDevice != null && storageDevice.IsConnected)
             {
                 // Open a storage container
-                StorageContainer container = storageDevice.OpenContainer("BeatBlox");
+                using StorageContainer container = storageDevice.OpenContainer("BeatBlox");
 
                 // Check whether this save exists
                 string filePath = Path.Combine(container.Path, "beatblox.sav");
                 if (File.Exists(filePath))
                 {
-                    FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+                    using FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
 
                     XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
                     SaveGameData data = (SaveGameData)serializer.Deserialize(stream);

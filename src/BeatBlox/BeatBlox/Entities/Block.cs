@@ -53,6 +53,8 @@ namespace BeatBlox
             this.multiplier = multiplier;
             this.timer = timer;
             this.millisecondsPerFrame = millisecondsPerFrame;
+            this.disabled = disabled;
+            this.exploding = exploding;
             this.explosionTexture = explosionTexture;
         }
         public void Update(GameTime gameTime)
