@@ -48,7 +48,7 @@ namespace BeatBlox
                     //Game title
                     if (titleScreenFontVisible)
                     {
-                        spriteBatch.Draw(titleoverlay, new Rectangle(490, 450, 300, 75), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, creditsSpeed);
+                        spriteBatch.Draw(titleoverlay, new Rectangle(490, 450, 300, 75), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.1f);
                     }
                     //Copyright
                     string copyright = "Copyright 2009 Sam Porter. All rights reserved.";
@@ -67,7 +67,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "START GAME", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("START GAME").X / 2),
                             150 - (mainMenuSelectedFont.MeasureString("START GAME").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "START GAME", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("START GAME").X / 2) + 5,
                             150 - (mainMenuSelectedFont.MeasureString("START GAME").Y / 2) + 5),
@@ -78,7 +78,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "START GAME", new Vector2(
                             640 - (mainMenuFont.MeasureString("START GAME").X / 2),
                             150 - (mainMenuFont.MeasureString("START GAME").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "START GAME", new Vector2(
                             640 - (mainMenuFont.MeasureString("START GAME").X / 2) + 5,
                             150 - (mainMenuFont.MeasureString("START GAME").Y / 2) + 5),
@@ -90,7 +90,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "HOW TO PLAY", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("HOW TO PLAY").X / 2),
                             210 - (mainMenuSelectedFont.MeasureString("HOW TO PLAY").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "HOW TO PLAY", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("HOW TO PLAY").X / 2) + 5,
                             210 - (mainMenuSelectedFont.MeasureString("HOW TO PLAY").Y / 2) + 5),
@@ -101,7 +101,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "HOW TO PLAY", new Vector2(
                             640 - (mainMenuFont.MeasureString("HOW TO PLAY").X / 2),
                             210 - (mainMenuFont.MeasureString("HOW TO PLAY").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "HOW TO PLAY", new Vector2(
                             640 - (mainMenuFont.MeasureString("HOW TO PLAY").X / 2) + 5,
                             210 - (mainMenuFont.MeasureString("HOW TO PLAY").Y / 2) + 5),
@@ -113,7 +113,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "RECORDS", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("RECORDS").X / 2),
                             270 - (mainMenuSelectedFont.MeasureString("RECORDS").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "RECORDS", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("RECORDS").X / 2) + 5,
                             270 - (mainMenuSelectedFont.MeasureString("RECORDS").Y / 2) + 5),
@@ -124,7 +124,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "RECORDS", new Vector2(
                             640 - (mainMenuFont.MeasureString("RECORDS").X / 2),
                             270 - (mainMenuFont.MeasureString("RECORDS").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "RECORDS", new Vector2(
                             640 - (mainMenuFont.MeasureString("RECORDS").X / 2) + 5,
                             270 - (mainMenuFont.MeasureString("RECORDS").Y / 2) + 5),
@@ -136,7 +136,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "JUKEBOX", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("JUKEBOX").X / 2),
                             330 - (mainMenuSelectedFont.MeasureString("JUKEBOX").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "JUKEBOX", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("JUKEBOX").X / 2) + 5,
                             330 - (mainMenuSelectedFont.MeasureString("JUKEBOX").Y / 2) + 5),
@@ -147,7 +147,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "JUKEBOX", new Vector2(
                             640 - (mainMenuFont.MeasureString("JUKEBOX").X / 2),
                             330 - (mainMenuFont.MeasureString("JUKEBOX").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "JUKEBOX", new Vector2(
                             640 - (mainMenuFont.MeasureString("JUKEBOX").X / 2) + 5,
                             330 - (mainMenuFont.MeasureString("JUKEBOX").Y / 2) + 5),
@@ -159,7 +159,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "CREDITS", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("CREDITS").X / 2),
                             390 - (mainMenuSelectedFont.MeasureString("CREDITS").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "CREDITS", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("CREDITS").X / 2) + 5,
                             390 - (mainMenuSelectedFont.MeasureString("CREDITS").Y / 2) + 5),
@@ -170,7 +170,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "CREDITS", new Vector2(
                             640 - (mainMenuFont.MeasureString("CREDITS").X / 2),
                             390 - (mainMenuFont.MeasureString("CREDITS").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "CREDITS", new Vector2(
                             640 - (mainMenuFont.MeasureString("CREDITS").X / 2) + 5,
                             390 - (mainMenuFont.MeasureString("CREDITS").Y / 2) + 5),
@@ -182,7 +182,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "OPTIONS", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("OPTIONS").X / 2),
                             450 - (mainMenuSelectedFont.MeasureString("OPTIONS").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "OPTIONS", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("OPTIONS").X / 2) + 5,
                             450 - (mainMenuSelectedFont.MeasureString("OPTIONS").Y / 2) + 5),
@@ -193,7 +193,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "OPTIONS", new Vector2(
                             640 - (mainMenuFont.MeasureString("OPTIONS").X / 2),
                             450 - (mainMenuFont.MeasureString("OPTIONS").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "OPTIONS", new Vector2(
                             640 - (mainMenuFont.MeasureString("OPTIONS").X / 2) + 5,
                             450 - (mainMenuFont.MeasureString("OPTIONS").Y / 2) + 5),
@@ -207,7 +207,7 @@ namespace BeatBlox
                             spriteBatch.DrawString(mainMenuSelectedFont, "BUY FULL VERSION", new Vector2(
                                 640 - (mainMenuSelectedFont.MeasureString("BUY FULL VERSION").X / 2),
                                 510 - (mainMenuSelectedFont.MeasureString("BUY FULL VERSION").Y / 2)),
-                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                             spriteBatch.DrawString(mainMenuSelectedFont, "BUY FULL VERSION", new Vector2(
                                 640 - (mainMenuSelectedFont.MeasureString("BUY FULL VERSION").X / 2) + 5,
                                 510 - (mainMenuSelectedFont.MeasureString("BUY FULL VERSION").Y / 2) + 5),
@@ -218,7 +218,7 @@ namespace BeatBlox
                             spriteBatch.DrawString(mainMenuSelectedFont, "ENTER CODE", new Vector2(
                                 640 - (mainMenuSelectedFont.MeasureString("ENTER CODE").X / 2),
                                 510 - (mainMenuSelectedFont.MeasureString("ENTER CODE").Y / 2)),
-                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                             spriteBatch.DrawString(mainMenuSelectedFont, "ENTER CODE", new Vector2(
                                 640 - (mainMenuSelectedFont.MeasureString("ENTER CODE").X / 2) + 5,
                                 510 - (mainMenuSelectedFont.MeasureString("ENTER CODE").Y / 2) + 5),
@@ -232,7 +232,7 @@ namespace BeatBlox
                             spriteBatch.DrawString(mainMenuFont, "BUY FULL VERSION", new Vector2(
                                 640 - (mainMenuFont.MeasureString("BUY FULL VERSION").X / 2),
                                 510 - (mainMenuFont.MeasureString("BUY FULL VERSION").Y / 2)),
-                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                             spriteBatch.DrawString(mainMenuFont, "BUY FULL VERSION", new Vector2(
                                 640 - (mainMenuFont.MeasureString("BUY FULL VERSION").X / 2) + 5,
                                 510 - (mainMenuFont.MeasureString("BUY FULL VERSION").Y / 2) + 5),
@@ -243,7 +243,7 @@ namespace BeatBlox
                             spriteBatch.DrawString(mainMenuFont, "ENTER CODE", new Vector2(
                                 640 - (mainMenuFont.MeasureString("ENTER CODE").X / 2),
                                 510 - (mainMenuFont.MeasureString("ENTER CODE").Y / 2)),
-                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                                Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                             spriteBatch.DrawString(mainMenuFont, "ENTER CODE", new Vector2(
                                 640 - (mainMenuFont.MeasureString("ENTER CODE").X / 2) + 5,
                                 510 - (mainMenuFont.MeasureString("ENTER CODE").Y / 2) + 5),
@@ -256,7 +256,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuSelectedFont, "RETURN TO DASHBOARD", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("RETURN TO DASHBOARD").X / 2),
                             570 - (mainMenuSelectedFont.MeasureString("RETURN TO DASHBOARD").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuSelectedFont, "RETURN TO DASHBOARD", new Vector2(
                             640 - (mainMenuSelectedFont.MeasureString("RETURN TO DASHBOARD").X / 2) + 5,
                             570 - (mainMenuSelectedFont.MeasureString("RETURN TO DASHBOARD").Y / 2) + 5),
@@ -267,7 +267,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "RETURN TO DASHBOARD", new Vector2(
                             640 - (mainMenuFont.MeasureString("RETURN TO DASHBOARD").X / 2),
                             570 - (mainMenuFont.MeasureString("RETURN TO DASHBOARD").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "RETURN TO DASHBOARD", new Vector2(
                             640 - (mainMenuFont.MeasureString("RETURN TO DASHBOARD").X / 2) + 5,
                             570 - (mainMenuFont.MeasureString("RETURN TO DASHBOARD").Y / 2) + 5),
@@ -441,7 +441,7 @@ namespace BeatBlox
                             shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.51f);
                         spriteBatch.Draw(xbcX, new Rectangle(718, 499, 40, 40), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.5f);
                         spriteBatch.Draw(lockedBanner, new Rectangle(230, 135, 558, 172), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.75f);
-                        spriteBatch.Draw(lockImage, new Rectangle(445, 146, 112, movementDelay), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.74f);
+                        spriteBatch.Draw(lockImage, new Rectangle(445, 146, 112, 150), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.74f);
                     }
                     else if (stageNum == 5 && !stage5UnlockStatus[(modeNum - 1)])
                     {
@@ -459,7 +459,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "TO UNLOCK THIS SONG", new Vector2(640 - (mainMenuFont.MeasureString("TO UNLOCK THIS SONG").X / 2) + 3, 423),
                             shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.51f);
                         spriteBatch.Draw(lockedBanner, new Rectangle(230, 135, 558, 172), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.75f);
-                        spriteBatch.Draw(lockImage, new Rectangle(445, 146, 112, movementDelay), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.74f);
+                        spriteBatch.Draw(lockImage, new Rectangle(445, 146, 112, 150), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.74f);
                     }
                     //Stage select indicators
                     if (stageNum > 1)
@@ -503,7 +503,7 @@ namespace BeatBlox
                             break;
 
                         case 3:
-                            spriteBatch.Draw(chiptune_banner, new Rectangle(230, 135, 558, 172), null, new Color((byte)movementDelay, (byte)movementDelay, (byte)movementDelay), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
+                            spriteBatch.Draw(chiptune_banner, new Rectangle(230, 135, 558, 172), null, new Color((byte)150, (byte)150, (byte)150), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(510 - (chiptuneFont.MeasureString("Chiptune").X / 2), 177),
                                 Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(510 - (chiptuneFont.MeasureString("Chiptune").X / 2) + 5, 182),
@@ -678,7 +678,7 @@ namespace BeatBlox
                     //Died text
                     if (failed)
                     {
-                        spriteBatch.Draw(failedTexture, new Rectangle(320, 235, 640, 250), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, creditsSpeed);
+                        spriteBatch.Draw(failedTexture, new Rectangle(320, 235, 640, 250), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.1f);
                     }
                     break;
                 #endregion
@@ -857,7 +857,7 @@ namespace BeatBlox
                             break;
 
                         case 3:
-                            spriteBatch.Draw(chiptune_banner, new Rectangle(361, 155, 558, 172), null, new Color((byte)movementDelay, (byte)movementDelay, (byte)movementDelay), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
+                            spriteBatch.Draw(chiptune_banner, new Rectangle(361, 155, 558, 172), null, new Color((byte)150, (byte)150, (byte)150), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(641 - (chiptuneFont.MeasureString("Chiptune").X / 2), 197),
                                 Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(641 - (chiptuneFont.MeasureString("Chiptune").X / 2) + 5, 202),
@@ -947,7 +947,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "MODE TO UNLOCK", new Vector2(640 - (mainMenuFont.MeasureString("MODE TO UNLOCK").X / 2) + 3, 423),
                             shadowColor, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.51f);
                         spriteBatch.Draw(lockedBanner, new Rectangle(361, 155, 558, 172), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.75f);
-                        spriteBatch.Draw(lockImage, new Rectangle(576, 166, 112, movementDelay), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.74f);
+                        spriteBatch.Draw(lockImage, new Rectangle(576, 166, 112, 150), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 0.74f);
                     }
                     //Stage-specific info
                     string musicInfoText = "";
@@ -977,7 +977,7 @@ namespace BeatBlox
                             break;
 
                         case 3:
-                            spriteBatch.Draw(chiptune_banner, new Rectangle(361, 155, 558, 172), null, new Color((byte)movementDelay, (byte)movementDelay, (byte)movementDelay), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
+                            spriteBatch.Draw(chiptune_banner, new Rectangle(361, 155, 558, 172), null, new Color((byte)150, (byte)150, (byte)150), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(641 - (chiptuneFont.MeasureString("Chiptune").X / 2), 197),
                                 Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(641 - (chiptuneFont.MeasureString("Chiptune").X / 2) + 5, 202),
@@ -1089,7 +1089,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "> BGM VOLUME: " + bgmString + " <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> BGM VOLUME: " + bgmString + " <").X / 2),
                             190 - (mainMenuFont.MeasureString("> BGM VOLUME: " + bgmString + " <").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "> BGM VOLUME: " + bgmString + " <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> BGM VOLUME: " + bgmString + " <").X / 2) + 5,
                             190 - (mainMenuFont.MeasureString("> BGM VOLUME: " + bgmString + " <").Y / 2) + 5),
@@ -1100,7 +1100,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "BGM VOLUME: " + bgmString, new Vector2(
                             640 - (mainMenuFont.MeasureString("BGM VOLUME: " + bgmString).X / 2),
                             190 - (mainMenuFont.MeasureString("BGM VOLUME: " + bgmString).Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "BGM VOLUME: " + bgmString, new Vector2(
                             640 - (mainMenuFont.MeasureString("BGM VOLUME: " + bgmString).X / 2) + 5,
                             190 - (mainMenuFont.MeasureString("BGM VOLUME: " + bgmString).Y / 2) + 5),
@@ -1112,7 +1112,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "> SFX VOLUME: " + sfxString + " <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> SFX VOLUME: " + sfxString + " <").X / 2),
                             250 - (mainMenuFont.MeasureString("> SFX VOLUME: " + sfxString + " <").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "> SFX VOLUME: " + sfxString + " <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> SFX VOLUME: " + sfxString + " <").X / 2) + 5,
                             250 - (mainMenuFont.MeasureString("> SFX VOLUME: " + sfxString + " <").Y / 2) + 5),
@@ -1123,7 +1123,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "SFX VOLUME: " + sfxString, new Vector2(
                             640 - (mainMenuFont.MeasureString("SFX VOLUME: " + sfxString).X / 2),
                             250 - (mainMenuFont.MeasureString("SFX VOLUME: " + sfxString).Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "SFX VOLUME: " + sfxString, new Vector2(
                             640 - (mainMenuFont.MeasureString("SFX VOLUME: " + sfxString).X / 2) + 5,
                             250 - (mainMenuFont.MeasureString("SFX VOLUME: " + sfxString).Y / 2) + 5),
@@ -1135,7 +1135,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "> RUMBLE: " + rumbleString + " <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> RUMBLE: " + rumbleString + " <").X / 2),
                             310 - (mainMenuFont.MeasureString("> RUMBLE: " + rumbleString + " <").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "> RUMBLE: " + rumbleString + " <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> RUMBLE: " + rumbleString + " <").X / 2) + 5,
                             310 - (mainMenuFont.MeasureString("> RUMBLE: " + rumbleString + " <").Y / 2) + 5),
@@ -1146,7 +1146,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "RUMBLE: " + rumbleString, new Vector2(
                             640 - (mainMenuFont.MeasureString("RUMBLE: " + rumbleString).X / 2),
                             310 - (mainMenuFont.MeasureString("RUMBLE: " + rumbleString).Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "RUMBLE: " + rumbleString, new Vector2(
                             640 - (mainMenuFont.MeasureString("RUMBLE: " + rumbleString).X / 2) + 5,
                             310 - (mainMenuFont.MeasureString("RUMBLE: " + rumbleString).Y / 2) + 5),
@@ -1158,7 +1158,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "> LOAD <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> LOAD <").X / 2),
                             370 - (mainMenuFont.MeasureString("> LOAD <").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "> LOAD <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> LOAD <").X / 2) + 5,
                             370 - (mainMenuFont.MeasureString("> LOAD <").Y / 2) + 5),
@@ -1169,7 +1169,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "LOAD", new Vector2(
                             640 - (mainMenuFont.MeasureString("LOAD").X / 2),
                             370 - (mainMenuFont.MeasureString("LOAD").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "LOAD", new Vector2(
                             640 - (mainMenuFont.MeasureString("LOAD").X / 2) + 5,
                             370 - (mainMenuFont.MeasureString("LOAD").Y / 2) + 5),
@@ -1181,7 +1181,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "> SAVE <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> SAVE <").X / 2),
                             430 - (mainMenuFont.MeasureString("> SAVE <").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "> SAVE <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> SAVE <").X / 2) + 5,
                             430 - (mainMenuFont.MeasureString("> SAVE <").Y / 2) + 5),
@@ -1192,7 +1192,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "SAVE", new Vector2(
                             640 - (mainMenuFont.MeasureString("SAVE").X / 2),
                             430 - (mainMenuFont.MeasureString("SAVE").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "SAVE", new Vector2(
                             640 - (mainMenuFont.MeasureString("SAVE").X / 2) + 5,
                             430 - (mainMenuFont.MeasureString("SAVE").Y / 2) + 5),
@@ -1204,7 +1204,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "> CHOOSE STORAGE DEVICE <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> CHOOSE STORAGE DEVICE <").X / 2),
                             490 - (mainMenuFont.MeasureString("> CHOOSE STORAGE DEVICE <").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "> CHOOSE STORAGE DEVICE <", new Vector2(
                             640 - (mainMenuFont.MeasureString("> CHOOSE STORAGE DEVICE <").X / 2) + 5,
                             490 - (mainMenuFont.MeasureString("> CHOOSE STORAGE DEVICE <").Y / 2) + 5),
@@ -1215,7 +1215,7 @@ namespace BeatBlox
                         spriteBatch.DrawString(mainMenuFont, "CHOOSE STORAGE DEVICE", new Vector2(
                             640 - (mainMenuFont.MeasureString("CHOOSE STORAGE DEVICE").X / 2),
                             490 - (mainMenuFont.MeasureString("CHOOSE STORAGE DEVICE").Y / 2)),
-                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, creditsSpeed);
+                            Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.1f);
                         spriteBatch.DrawString(mainMenuFont, "CHOOSE STORAGE DEVICE", new Vector2(
                             640 - (mainMenuFont.MeasureString("CHOOSE STORAGE DEVICE").X / 2) + 5,
                             490 - (mainMenuFont.MeasureString("CHOOSE STORAGE DEVICE").Y / 2) + 5),
@@ -1270,7 +1270,7 @@ namespace BeatBlox
                             break;
 
                         case 3:
-                            spriteBatch.Draw(chiptune_banner, new Rectangle(361, 155, 558, 172), null, new Color((byte)movementDelay, (byte)movementDelay, (byte)movementDelay), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
+                            spriteBatch.Draw(chiptune_banner, new Rectangle(361, 155, 558, 172), null, new Color((byte)150, (byte)150, (byte)150), 0f, Vector2.Zero, SpriteEffects.None, 0.85f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(641 - (chiptuneFont.MeasureString("Chiptune").X / 2), 197),
                                 Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0.8f);
                             spriteBatch.DrawString(chiptuneFont, "Chiptune", new Vector2(641 - (chiptuneFont.MeasureString("Chiptune").X / 2) + 5, 202),
@@ -1331,14 +1331,14 @@ namespace BeatBlox
                     spriteBatch.DrawString(creditsFont, "Sam Porter", new Vector2(1152 - creditsFont.MeasureString("Sam Porter").X, creditsOffset), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(tinyCreditsFont, "<http://developer.example>", new Vector2(1152 - tinyCreditsFont.MeasureString("<http://developer.example>").X, creditsOffset + 35), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
 
-                    spriteBatch.DrawString(creditsFont, "PROGRAMMING", new Vector2(128, creditsOffset + movementDelay), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
-                    spriteBatch.DrawString(creditsFont, "Sam Porter", new Vector2(1152 - creditsFont.MeasureString("Sam Porter").X, creditsOffset + movementDelay), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                    spriteBatch.DrawString(creditsFont, "PROGRAMMING", new Vector2(128, creditsOffset + 150), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                    spriteBatch.DrawString(creditsFont, "Sam Porter", new Vector2(1152 - creditsFont.MeasureString("Sam Porter").X, creditsOffset + 150), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(tinyCreditsFont, "<http://developer.example>", new Vector2(1152 - tinyCreditsFont.MeasureString("<http://developer.example>").X, creditsOffset + 185), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
 
                     spriteBatch.DrawString(creditsFont, "GRAPHIC DESIGN", new Vector2(128, creditsOffset + 300), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(creditsFont, "Chris Dalton", new Vector2(1152 - creditsFont.MeasureString("Chris Dalton").X, creditsOffset + 300), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(tinyCreditsFont, "<artist@school.example>", new Vector2(1152 - tinyCreditsFont.MeasureString("<artist@school.example>").X, creditsOffset + 335), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
-                    spriteBatch.DrawString(creditsFont, "Jordan Hale", new Vector2(1152 - creditsFont.MeasureString("Jordan Hale").X, creditsOffset + GRID_X), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                    spriteBatch.DrawString(creditsFont, "Jordan Hale", new Vector2(1152 - creditsFont.MeasureString("Jordan Hale").X, creditsOffset + 400), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(creditsFont, "Morgan \"Echo\" Price", new Vector2(1152 - creditsFont.MeasureString("Morgan \"Echo\" Price").X, creditsOffset + 500), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(creditsFont, "Sam Porter", new Vector2(1152 - creditsFont.MeasureString("Sam Porter").X, creditsOffset + 600), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     spriteBatch.DrawString(tinyCreditsFont, "<http://developer.example>", new Vector2(1152 - tinyCreditsFont.MeasureString("<http://developer.example>").X, creditsOffset + 635), Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);

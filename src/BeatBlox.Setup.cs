@@ -25,7 +25,7 @@ namespace BeatBlox
 
         public const int GRID_X = 400; //left edge of the play field
         int movementDelay = 150; //cursor repeat, in milliseconds
-        float creditsSpeed = 0.1f;
+        float creditsSpeed = 0.1f; //credits scroll, in pixels per millisecond
 
         //Game state
         GameState currentGameState;

@@ -1214,7 +1214,7 @@ namespace BeatBlox
                         }
                         prevBeatProgress = beatProgress;
                         beatProgress = Wrap((float)songdata.songTimeElapsed / songdata.millisecondsPerBeat, 1, 2);
-                        scale = (float)beatProgress / (2);
+                        scale = beatProgress / 2;
                         currentBeat = (float)(songdata.songTimeElapsed / songdata.millisecondsPerBeat);
 
                         if (CursorMovement(gameTime))
@@ -1957,13 +1957,13 @@ namespace BeatBlox
                             case 1:
                                 if (bgmVolume < 1)
                                 {
-                                    bgmVolume = (float)Math.Round(bgmVolume + creditsSpeed, 1);
+                                    bgmVolume = (float)Math.Round(bgmVolume + 0.1f, 1);
                                 }
                                 break;
                             case 2:
                                 if (sfxVolume < 1)
                                 {
-                                    sfxVolume = (float)Math.Round(sfxVolume + creditsSpeed, 1);
+                                    sfxVolume = (float)Math.Round(sfxVolume + 0.1f, 1);
                                 }
                                 break;
                             case 3:
@@ -1984,13 +1984,13 @@ namespace BeatBlox
                             case 1:
                                 if (bgmVolume > 0.11)
                                 {
-                                    bgmVolume = (float)Math.Round(bgmVolume - creditsSpeed, 1);
+                                    bgmVolume = (float)Math.Round(bgmVolume - 0.1f, 1);
                                 }
                                 break;
                             case 2:
-                                if (sfxVolume >= creditsSpeed)
+                                if (sfxVolume >= 0.1f)
                                 {
-                                    sfxVolume = (float)Math.Round(sfxVolume - creditsSpeed, 1);
+                                    sfxVolume = (float)Math.Round(sfxVolume - 0.1f, 1);
                                 }
                                 break;
                             case 3:

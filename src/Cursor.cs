@@ -64,7 +64,7 @@ namespace BeatBlox
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Color color)
         {
-            spriteBatch.Draw(cursorTexture, new Vector2(400 + ((position.X) * 48)-27, 165 + ((position.Y) * 48)-27), null, color, 0, Vector2.Zero, 1, SpriteEffects.None, 0.3f);
+            spriteBatch.Draw(cursorTexture, new Vector2(BeatBlox.GRID_X + ((position.X) * 48)-27, 165 + ((position.Y) * 48)-27), null, color, 0, Vector2.Zero, 1, SpriteEffects.None, 0.3f);
         }
     }
 }

@@ -77,7 +77,7 @@ namespace BeatBlox.Tests
             get { return Get<BeatBlox.GameState>("currentGameState"); }
         }
 
-        // past the splash screen (job 1's own test runs it), player one takes the game
+        // past the splash screen (its own test runs it), player one takes the game
         public void ToMainMenu()
         {
             Set("currentGameState", BeatBlox.GameState.TitleScreen);
